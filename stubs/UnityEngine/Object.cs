@@ -27,8 +27,13 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return Engine.Components().FirstOrDefault(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy
-                && (c is not Behaviour b || b.enabled));
+            return FindObjectsOfType(type).FirstOrDefault();
+        }
+
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            return Engine.Components().Where(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy
+                && (c is not Behaviour b || b.enabled)).ToArray();
         }
     }
 
