@@ -119,7 +119,7 @@ public class CharacterBehavior : MonoBehaviour
             rigidBody2D.velocity = new Vector2(inputHorizontal * horizontalSpeed, rigidBody2D.velocity.y);
             animator.enabled = false;
         }
-        if (isDeathSoundPlaying && !playerState.getDontMove())
+        if (isDeathSoundPlaying && playerState.getHealthPoint() <= 0)
         {
             dead();
             isDeathSoundPlaying = false;
