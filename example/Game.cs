@@ -258,7 +258,7 @@ public static class Game
             {
                 var ladder = Make("Ladder_" + n, 2 + 6 * n, 6, "Ladder");
                 ladder.layer = LayerMask.NameToLayer("Ladder");
-                Box(ladder, 1, 12);
+                Box(ladder, 2, 12);
                 magicKey.doors.Add(Door(2 + 6 * n, 10, n));
             }
             Make("LaddersLevel", 0, 0).AddComponent<LaddersLevel>().playerState = state;
