@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public static class Engine
     {
-        public const float frameTime = 1f / 60;
+        internal const float frameTime = 1f / 60;
         public static string[] scenes = new string[0];
         public static bool quit;
         internal static int frameCount;

@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public static Vector3 up => new Vector3(0, 1);
         public static Vector3 down => new Vector3(0, -1);
-        public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
+        float magnitude => MathF.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized => magnitude > 1e-5f ? this * (1 / magnitude) : new Vector3();
 
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;

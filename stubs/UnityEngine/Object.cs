@@ -71,9 +71,9 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool activeSelf { get; private set; } = true;
+        internal bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
-        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public GameObject(string name)
         {
@@ -120,12 +120,12 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
+    public enum Space { World }
 
     public class Transform : Component
     {
         private Transform _parent;
-        public Vector3 localPosition;
+        private Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Vector3 up => Vector3.up;
 

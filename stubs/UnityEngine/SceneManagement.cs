@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public readonly record struct Scene(string name, int buildIndex);
 
