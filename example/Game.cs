@@ -144,13 +144,17 @@ public static class Game
     static void Build(string scene)
     {
         var audio = Make("AudioManager", 0, 0).AddComponent<AudioManager>();
-        audio.sounds = SoundNames.Select(name => new Sound
+        audio.sounds = SoundNames.Select(name =>
         {
-            name = name,
-            clip = new AudioClip { name = name },
-            type = name is "Theme" or "EndMusic" ? Sound.Type.Theme : Sound.Type.SoundEffect,
-            loop = name is "Theme" or "EndMusic",
-            volume = name is "Theme" or "EndMusic" ? 0.5f : 0.8f
+            bool theme = name is "Theme" or "EndMusic";
+            return new Sound
+            {
+                name = name,
+                clip = new AudioClip { name = name },
+                type = theme ? Sound.Type.Theme : Sound.Type.SoundEffect,
+                loop = theme,
+                volume = theme ? 0.5f : 0.8f
+            };
         }).ToArray();
         audio.themeSlider = Make("ThemeSlider", 0, 0).AddComponent<Slider>();
         audio.themeSlider.onValueChanged.AddListener(audio.setThemeVolume);

@@ -141,13 +141,16 @@ namespace UnityEngine
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
                     BoxCollider2D a = boxes[i], b = boxes[j];
-                    if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || !Overlap(a, b) || !touching.Add((a, b))
-                        || Engine.touching.Contains((a, b)))
+                    if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || !Overlap(a, b))
                     {
                         continue;
                     }
-                    Engine.Send(a.gameObject, "OnTriggerEnter2D", b);
-                    Engine.Send(b.gameObject, "OnTriggerEnter2D", a);
+                    touching.Add((a, b));
+                    if (!Engine.touching.Contains((a, b)))
+                    {
+                        Engine.Send(a.gameObject, "OnTriggerEnter2D", b);
+                        Engine.Send(b.gameObject, "OnTriggerEnter2D", a);
+                    }
                 }
             }
             Engine.touching = touching;
