@@ -114,9 +114,10 @@ namespace UnityEngine
             return FindGameObjectsWithTag(tag).FirstOrDefault();
         }
 
+        // Unity promises no order here; the newest object comes first.
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return Engine.objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
+            return Engine.objects.Where(o => o.tag == tag && o.activeInHierarchy).Reverse().ToArray();
         }
     }
 

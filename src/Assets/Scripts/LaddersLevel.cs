@@ -20,6 +20,7 @@ public class LaddersLevel : MonoBehaviour
             ladders.Add(ladder);
             Debug.Log(ladders);
         }
+        ladders.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
         
     }
      void Update()
