@@ -43,7 +43,7 @@ public class MagicKey : MonoBehaviour
         if (collider.gameObject.CompareTag("Player"))
         {
             int number = int.Parse(UI.GetComponent<Text>().text) + value;
-            UI.GetComponent<Text>().text = string.Concat(number);
+            UI.GetComponent<Text>().text = number.ToString();
             playerState.setKeysAmount(playerState.getKeysAmount() + 1);
 
             FindObjectOfType<AudioManager>().Play("Key");

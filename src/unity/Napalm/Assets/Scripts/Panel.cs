@@ -48,11 +48,11 @@ public class Panel : MonoBehaviour
     void Update()
     {
         if (SceneManager.GetActiveScene() == SceneManager.GetSceneByName("Scene_doors")) {
-            jackpot.GetComponent<Text>().text = string.Concat(playerState.getJackpot());
+            jackpot.GetComponent<Text>().text = playerState.getJackpot().ToString();
         } else {
-            coinsAmount.GetComponent<Text>().text = string.Concat(playerState.getCoinsAmount());
+            coinsAmount.GetComponent<Text>().text = playerState.getCoinsAmount().ToString();
         }
-        keysAmount.GetComponent<Text>().text = string.Concat(playerState.getKeysAmount());
+        keysAmount.GetComponent<Text>().text = playerState.getKeysAmount().ToString();
     }
 
     /// <summary>
